@@ -78,6 +78,7 @@ public class GameManager : MonoBehaviour
         gameOverCanvas.gameObject.SetActive(false);
         baseball.homerunCount = 0;
         baseball.outCount = 0;
+        UpdateUI(baseball.homerunCount, baseball.outCount);
         pitch.pitching = true;
         pitch.requestNewPitch();
     }
