@@ -20,7 +20,6 @@ public static class Scenes
     {
         Screen.width = 1920;
         Screen.height = 1080;
-        SceneManager.buildSettings.Clear();
         SceneManager.buildSettings.Add(Menu);
         SceneManager.buildSettings.Add(Game);
     }

@@ -22,7 +22,6 @@ public class DerbyTests
     static T Get<T>(string name) => Obj(name).GetComponent<T>();
     static string Text(string name) => Get<Text>(name).text;
     static Transform Ball => Obj("Baseball").transform;
-    static string Active(string tag) => string.Join(" ", Engine.objects.Where(o => o.tag == tag && o.activeSelf).Select(o => o.name));
 
     // The game scene after its first frame, with the stadium pref set as the menu would.
     static Pitch Game(int stadium = 0)
@@ -73,7 +72,7 @@ public class DerbyTests
         SceneManager.LoadScene(0);
         Run("click " + button, "click startGame", "frames 1");
         Assert.Equal(id, PlayerPrefs.GetInt("stadium"));
-        Assert.Equal(stadium, Active("Stadium"));
+        Assert.Equal(stadium, string.Join(" ", Engine.objects.Where(o => o.tag == "Stadium" && o.activeSelf).Select(o => o.name)));
     }
 
     [Fact]
