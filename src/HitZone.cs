@@ -31,7 +31,7 @@ public class HitZone : MonoBehaviour
             transform.position = new Vector3(transform.position.x, (camNear.y - 0.344f) * 15, (camNear.z) * 15);
         }
         else{
-            transform.position = new Vector3(transform.position.x, (camNear.y - 0.344f) * 15, (camNear.z) * 15);
+            transform.position = new Vector3(transform.position.x, (camNear.y - 0.344f) * 7.5f, (camNear.z) * 7.5f);
         }
     }
 }

@@ -112,6 +112,10 @@ public class DerbyTests
         Assert.Equal(new Vector3(1800, 900, 0), Obj("ContactIndicator").transform.position);
         Run("key LeftControl", "frames 1");
         Assert.True(Obj("LowSensWarning").activeSelf);
+        Run("mouse 100 100", "frames 1");
+        var slowLow = Obj("HitZone").transform.position;
+        Run("mouse 1800 900", "frames 1");
+        Assert.True(Obj("HitZone").transform.position.y - slowLow.y < (high.y - low.y) * 0.6f);
         Run("key RightControl", "frames 1");
         Assert.False(Obj("LowSensWarning").activeSelf);
     }
