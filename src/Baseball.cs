@@ -65,20 +65,20 @@ public class Baseball : MonoBehaviour
         }
         if(collision.gameObject.tag == "Backstop"){
             outCount++;
-            (_gameManager).UpdateUI(homerunCount, outCount);
+            _gameManager.UpdateUI(homerunCount, outCount);
             pitch.requestNewPitch();
         }
         if(collision.gameObject.tag == "Homerun" && bounces == 0 && !homerunHit){
             homerunHit = true;
             homerunCount++;
-            (_gameManager).UpdateUI(homerunCount, outCount);
+            _gameManager.UpdateUI(homerunCount, outCount);
             }
     }
 
     void OnCollisionEnter(Collision collision){
         if(collision.gameObject.tag == "Stadium"){
             if(!bounced){
-                (_gameManager).showDistance(Mathf.RoundToInt(Mathf.Sqrt(Mathf.Pow(transform.position.x + .122f, 2) + ((transform.position.z) * (transform.position.z))) * 38) + Mathf.RoundToInt(transform.position.y*15), transform.position);
+                _gameManager.showDistance(Mathf.RoundToInt(Mathf.Sqrt(Mathf.Pow(transform.position.x + .122f, 2) + ((transform.position.z) * (transform.position.z))) * 38) + Mathf.RoundToInt(transform.position.y*15), transform.position);
             }
             bounced = true;
             bounces++;
@@ -91,14 +91,14 @@ public class Baseball : MonoBehaviour
         if(bounced){
             timer++;
         }
-        if(timer > timeDelay && bounces >= 1 && !(_gameManager.gameOver) && !playDone){
+        if(timer > timeDelay && bounces >= 1 && !_gameManager.gameOver && !playDone){
             playDone = true;
             bounced = false;
-            if(!(homerunHit)){
+            if(!homerunHit){
                 outCount++;
             }
             _gameManager.UpdateUI(homerunCount, outCount);
-            (_gameManager).hideDistance();
+            _gameManager.hideDistance();
             pitch.requestNewPitch();
             timer = 0;
         }
