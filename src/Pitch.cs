@@ -138,7 +138,7 @@ public class Pitch : MonoBehaviour
 
         float xDist = plateCam.WorldToScreenPoint(baseball1.transform.position).x - Input.mousePosition.x;
         float yDist = plateCam.WorldToScreenPoint(baseball1.transform.position).y - Input.mousePosition.y;
-        double difference = Math.Sqrt(Math.Abs(Math.Pow(xDist, 2)) + Math.Abs(Math.Pow(yDist, 2))) / 1.0f;
+        double difference = Math.Sqrt(Math.Abs(Math.Pow(xDist, 2)) + Math.Abs(Math.Pow(yDist, 2)));
         if(Input.GetMouseButtonDown(0) && _baseball.hitZone && pitching && !pitchInQueue){
             if(difference < rect.rect.width/2){
             outputPCI.transform.localPosition = new Vector3((xDist)/Screen.width * outputArea.GetComponent<RectTransform>().rect.width * (rect.rect.width/outputPCI.GetComponent<RectTransform>().rect.width)*-2.1f, (yDist)/Screen.height * outputArea.GetComponent<RectTransform>().rect.height * (rect.rect.height/outputPCI.GetComponent<RectTransform>().rect.height)*-2.1f, 0);
