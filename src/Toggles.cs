@@ -16,7 +16,7 @@ public class Toggles : MonoBehaviour
 
     public Light light;
 
-    private Volume v;
+    private Volume volume;
     private Bloom bloom;
     AntialiasingMode antialiasing;
     WhiteBalance whiteBalance;
@@ -27,12 +27,12 @@ public class Toggles : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        v = GetComponent<Volume>();
-        v.profile.TryGet(out bloom);
-        v.profile.TryGet(out whiteBalance);
-        v.profile.TryGet(out colorAdjustments);
-        v.profile.TryGet(out vignette);
-        v.profile.TryGet(out tonemapping);
+        volume = GetComponent<Volume>();
+        volume.profile.TryGet(out bloom);
+        volume.profile.TryGet(out whiteBalance);
+        volume.profile.TryGet(out colorAdjustments);
+        volume.profile.TryGet(out vignette);
+        volume.profile.TryGet(out tonemapping);
         bloomB.onValueChanged.AddListener(delegate { 
             bloomChange(bloomB);
         });
