@@ -148,8 +148,8 @@ public class Pitch : MonoBehaviour
             float capsuleHeight = capsuleCollider.height;
 
             float spotDistance = Mathf.Abs(Mathf.Abs(plateCam.WorldToScreenPoint(baseball1.transform.position).x - Input.mousePosition.x)/Screen.width + Mathf.Abs(plateCam.WorldToScreenPoint(baseball1.transform.position).y - Input.mousePosition.y) * 2/Screen.height);
-            float speedMultiplier = ((1 - Mathf.Abs(spotDistance / 3))) * -100;
-            float hitSpeed = hitSpeedCurve.Evaluate((((float)difference/rect.rect.width) * 2)) * heightSpeedCurve.Evaluate(((plateCam.WorldToScreenPoint(baseball1.transform.position).y - Input.mousePosition.y)/rect.rect.height)*50);
+            float speedMultiplier = (1 - Mathf.Abs(spotDistance / 3)) * -100;
+            float hitSpeed = hitSpeedCurve.Evaluate(((float)difference/rect.rect.width) * 2) * heightSpeedCurve.Evaluate(((plateCam.WorldToScreenPoint(baseball1.transform.position).y - Input.mousePosition.y)/rect.rect.height)*50);
             Debug.Log(((plateCam.WorldToScreenPoint(baseball1.transform.position).y - Input.mousePosition.y)/rect.rect.height)*50);
             float finalSpeed = speedMultiplier * hitSpeed;
 
